@@ -26,7 +26,7 @@ public sealed class Browser
 
     /// <summary>The full name of the form field whose id ends with the control's id.</summary>
     public string Name(string id) =>
-        Inputs().Select(a => a.GetValueOrDefault("name")).FirstOrDefault(n => n != null && (n == id || n.EndsWith("$" + id)))
+        Regex.Matches(Html, "<(?:input|select|textarea)[^>]*name=\"([^\"]*)\"").Select(m => m.Groups[1].Value).FirstOrDefault(n => n == id || n.EndsWith("$" + id))
         ?? throw new Exception("no field " + id + " on the page");
 
     public void Set(string id, string value) => fields[Name(id)] = value;
@@ -75,7 +75,7 @@ public sealed class Browser
         string scope = rowText == null ? Html : Regex.Matches(Html, "<tr>.*?</tr>", RegexOptions.Singleline)
             .Select(m => m.Value).First(r => r.Contains(rowText) && r.Contains(id));
         string target = Regex.Matches(scope, "__doPostBack\\(&#39;([^&]*)&#39;").Select(m => m.Groups[1].Value)
-            .FirstOrDefault(t => t.EndsWith("$" + id)) ?? throw new Exception("no link " + id + " on the page");
+            .FirstOrDefault(t => t.EndsWith("$" + id)) ?? throw new Exception("no link " + id + " on the page " + url + "\n" + Html);
         await Post(target, null);
     }
 
