@@ -79,8 +79,8 @@ public sealed class Browser
         await Post(target, null);
     }
 
-    /// <summary>The list rows (tr) of the page that hold the text.</summary>
-    public int Rows(string text) => Regex.Matches(Html, "<tr>.*?</tr>", RegexOptions.Singleline).Count(m => m.Value.Contains(text));
+    /// <summary>The list rows (tr) of the page that hold every text.</summary>
+    public int Rows(params string[] texts) => Regex.Matches(Html, "<tr>.*?</tr>", RegexOptions.Singleline).Count(m => texts.All(m.Value.Contains));
 
     private async Task Post(string target, string button)
     {

@@ -692,7 +692,7 @@ public partial class controls_medical_procedures : System.Web.UI.UserControl
                 if (!exists)
                 {
                     DataRow dr = dt.NewRow();
-                    dr["id"] = dt.Rows.Count;
+                    dr["id"] = dt.Rows.Count == 0 ? 0 : int.Parse(dt.Rows[dt.Rows.Count - 1]["id"].ToString()) + 1;
                     dr["procedureId"] = procedureId;
                     dr["description"] = description;
                     dr["quantity"] = quantity;
