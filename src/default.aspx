@@ -16,7 +16,8 @@
 </head>
 <body>
     <form id="form1" runat="server">
-        <asp:ScriptManager ID="smMain" runat="server" />
+        <%-- Mono's MicrosoftAjax fails to load the validators' script in a partial update: the update panels post back whole --%>
+        <asp:ScriptManager ID="smMain" runat="server" EnablePartialRendering="false" />
         <ul class="menu">
             <asp:Repeater ID="rptScreens" runat="server">
                 <ItemTemplate><li><a href="/?screen=<%# ((string[])Container.DataItem)[0] %>"><%# ((string[])Container.DataItem)[1] %></a></li></ItemTemplate>
