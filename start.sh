@@ -11,7 +11,7 @@ export MEDICAL_DATA="${MEDICAL_DATA:-$SITE/App_Data}"
 mkdir -p "$MEDICAL_DATA"
 RUN="$(mktemp -d)"
 chmod 755 "$RUN"
-dotnet build "$SITE/site.csproj" -nologo -v q > "$RUN/build.log" || { cat "$RUN/build.log"; exit 1; }
+dotnet build "$SITE/site.csproj" -nologo -v q > "$RUN/build.log" || { cat "$RUN/build.log" >&2; exit 1; }
 cat > "$RUN/nginx.conf" <<EOF
 daemon off;
 pid $RUN/nginx.pid;

@@ -14,13 +14,12 @@ public sealed class Browser
 {
     private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
     private readonly string address;
-    private Uri url;
     public string Html { get; private set; }
     private Dictionary<string, string> fields;
 
     public Browser(Site site) { address = site.Address; }
 
-    public Uri Url => url;
+    public Uri Url { get; private set; }
 
     public async Task Open(string screen) => Read(await client.GetAsync(address + "?screen=" + screen));
 
@@ -75,7 +74,7 @@ public sealed class Browser
         string scope = rowText == null ? Html : Regex.Matches(Html, "<tr>.*?</tr>", RegexOptions.Singleline)
             .Select(m => m.Value).First(r => r.Contains(rowText) && r.Contains(id));
         string target = Regex.Matches(scope, "__doPostBack\\(&#39;([^&]*)&#39;").Select(m => m.Groups[1].Value)
-            .FirstOrDefault(t => t.EndsWith("$" + id)) ?? throw new Exception("no link " + id + " on the page " + url + "\n" + Html);
+            .FirstOrDefault(t => t.EndsWith("$" + id)) ?? throw new Exception("no link " + id + " on the page");
         await Post(target, null);
     }
 
@@ -87,12 +86,12 @@ public sealed class Browser
         var form = new Dictionary<string, string>(fields) { ["__EVENTTARGET"] = target ?? "", ["__EVENTARGUMENT"] = "" };
         if (button != null) form[button] = Inputs().First(a => a.GetValueOrDefault("name") == button).GetValueOrDefault("value", "");
         string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-        Read(await client.PostAsync(new Uri(url, action), new FormUrlEncodedContent(form)));
+        Read(await client.PostAsync(new Uri(Url, action), new FormUrlEncodedContent(form)));
     }
 
     private void Read(HttpResponseMessage response)
     {
-        url = response.RequestMessage.RequestUri;
+        Url = response.RequestMessage.RequestUri;
         Html = response.Content.ReadAsStringAsync().Result;
         fields = new Dictionary<string, string>();
         foreach (var a in Inputs())

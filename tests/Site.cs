@@ -22,6 +22,7 @@ public sealed class Site : IDisposable
         start.Environment["PORT"] = FreePort().ToString();
         start.Environment["FCGI_PORT"] = FreePort().ToString();
         start.Environment["MEDICAL_DATA"] = DataFolder;
+        start.Environment["TMPDIR"] = DataFolder;
         process = Process.Start(start);
         string line;
         while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("http://")) { }
@@ -51,6 +52,7 @@ public sealed class Site : IDisposable
     {
         process.Kill(true);
         process.WaitForExit();
+        Directory.Delete(DataFolder, true);
     }
 }
 
