@@ -35,14 +35,14 @@ public sealed class Browser
     /// <summary>The text of the selected option of a dropdown.</summary>
     public string SelectedText(string id)
     {
-        string select = Regex.Match(Html, "<select[^>]*name=\"" + Regex.Escape(Name(id)) + "\".*?</select>", RegexOptions.Singleline).Value;
+        string select = SelectHtml(Name(id));
         var options = Regex.Matches(select, "<option([^>]*)>(.*?)</option>", RegexOptions.Singleline);
         return WebUtility.HtmlDecode((options.FirstOrDefault(o => o.Groups[1].Value.Contains("selected")) ?? options.FirstOrDefault())?.Groups[2].Value);
     }
 
     public string[] Options(string id)
     {
-        string select = Regex.Match(Html, "<select[^>]*name=\"" + Regex.Escape(Name(id)) + "\".*?</select>", RegexOptions.Singleline).Value;
+        string select = SelectHtml(Name(id));
         return Regex.Matches(select, "<option[^>]*>(.*?)</option>", RegexOptions.Singleline).Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)).ToArray();
     }
 
@@ -50,7 +50,7 @@ public sealed class Browser
     public async Task Select(string id, string text)
     {
         string name = Name(id);
-        string select = Regex.Match(Html, "<select[^>]*name=\"" + Regex.Escape(name) + "\".*?</select>", RegexOptions.Singleline).Value;
+        string select = SelectHtml(name);
         fields[name] = WebUtility.HtmlDecode(Regex.Matches(select, "<option[^>]*value=\"([^\"]*)\"[^>]*>(.*?)</option>", RegexOptions.Singleline)
             .First(m => WebUtility.HtmlDecode(m.Groups[2].Value) == text).Groups[1].Value);
         if (Regex.IsMatch(select, "^<select[^>]*__doPostBack")) await Post(name, null);
@@ -110,6 +110,9 @@ public sealed class Browser
         foreach (Match m in Regex.Matches(Html, "<textarea[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
             fields[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value).TrimStart('\r', '\n');
     }
+
+    private string SelectHtml(string name) =>
+        Regex.Match(Html, "<select[^>]*name=\"" + Regex.Escape(name) + "\".*?</select>", RegexOptions.Singleline).Value;
 
     private IEnumerable<Dictionary<string, string>> Inputs() =>
         Regex.Matches(Html, "<input([^>]*)>").Select(m => Regex.Matches(m.Groups[1].Value, "([\\w-]+)(?:=\"([^\"]*)\")?")

@@ -89,16 +89,10 @@ namespace framework_business
         /// </summary>
         public static int SaveTyped(string keyField, Type type, object record, string prefix, bool trace = false)
         {
-            List<string> columns = new List<string>();
             using (SqliteConnection conn = openConnection())
             using (SqliteCommand cmd = conn.CreateCommand())
             {
-                foreach (PropertyInfo property in type.GetProperties())
-                {
-                    if (property.Name == keyField) continue;
-                    columns.Add(property.Name);
-                    cmd.Parameters.AddWithValue("@" + property.Name, property.GetValue(record, null) ?? DBNull.Value);
-                }
+                List<string> columns = addRecordParameters(cmd, keyField, type, record);
                 cmd.CommandText = "INSERT INTO " + tableName(type, prefix) + " (" + string.Join(", ", columns) + ") VALUES (@" +
                     string.Join(", @", columns) + "); SELECT last_insert_rowid();";
                 return Convert.ToInt32(run(cmd, trace).ExecuteScalar());
@@ -119,16 +113,10 @@ namespace framework_business
         /// </summary>
         public static bool UpdateTyped(string keyField, string keyValue, Type type, object record, string prefix, bool trace = false)
         {
-            List<string> assignments = new List<string>();
             using (SqliteConnection conn = openConnection())
             using (SqliteCommand cmd = conn.CreateCommand())
             {
-                foreach (PropertyInfo property in type.GetProperties())
-                {
-                    if (property.Name == keyField) continue;
-                    assignments.Add(property.Name + " = @" + property.Name);
-                    cmd.Parameters.AddWithValue("@" + property.Name, property.GetValue(record, null) ?? DBNull.Value);
-                }
+                List<string> assignments = addRecordParameters(cmd, keyField, type, record).ConvertAll(column => column + " = @" + column);
                 cmd.Parameters.AddWithValue("@keyValue", keyValue);
                 cmd.CommandText = "UPDATE " + tableName(type, prefix) + " SET " + string.Join(", ", assignments) + " WHERE " + keyField + " = @keyValue";
                 return run(cmd, trace).ExecuteNonQuery() > 0;
@@ -233,6 +221,21 @@ namespace framework_business
                 (criteria.Count > 0 ? " WHERE " + string.Join(" AND ", criteria) : "") +
                 " ORDER BY " + (orderBy == string.Empty ? keyField : orderBy);
             return run(cmd, trace);
+        }
+
+        /// <summary>
+        /// Adds a parameter for each property of the record but the key; returns their column names.
+        /// </summary>
+        private static List<string> addRecordParameters(SqliteCommand cmd, string keyField, Type type, object record)
+        {
+            List<string> columns = new List<string>();
+            foreach (PropertyInfo property in type.GetProperties())
+            {
+                if (property.Name == keyField) continue;
+                columns.Add(property.Name);
+                cmd.Parameters.AddWithValue("@" + property.Name, property.GetValue(record, null) ?? DBNull.Value);
+            }
+            return columns;
         }
 
         private static DataTable loadTable(SqliteCommand cmd)
