@@ -11,6 +11,15 @@ public class LookupScreenTests
     private readonly Site site;
     public LookupScreenTests(Site site) { this.site = site; }
 
+    /// <summary>Saves the form; a value that cannot be read lands on /error and stores no record.</summary>
+    private static async Task SaveLandsOnErrorAndStoresNothing(Browser browser, string screen, string text)
+    {
+        await browser.Click("btnSave");
+        Assert.Equal("/error", browser.Url.AbsolutePath);
+        await browser.Open(screen);
+        Assert.Equal(0, browser.Rows(text));
+    }
+
     [Fact]
     public async Task ConditionsKeepTheirTypesAndRefuseADuplicate()
     {
@@ -47,6 +56,11 @@ public class LookupScreenTests
         await browser.Click("btnCancel");
         await browser.Click("lnkRemove", "Fracture");
         Assert.Equal(0, browser.Rows("Fracture"));
+
+        await browser.Click("btnNewCondition");
+        browser.Set("txtCondition", "Migraine");
+        browser.Set("txtSequence", "first");
+        await SaveLandsOnErrorAndStoresNothing(browser, "conditions", "Migraine");
     }
 
     [Theory]
@@ -127,6 +141,12 @@ public class LookupScreenTests
         await browser.Click("btnCancel");
         await browser.Click("lnkEdit", "Bonitas");
         Assert.Equal("01/02/2031", browser.Value("txtEndDate"));
+        await browser.Click("btnCancel");
+
+        await browser.Click("btnNewMedicalAdmin");
+        browser.Set("txtMedicalSchemeName", "Momentum");
+        browser.Set("txtDateUpdated", "2024-03-15");
+        await SaveLandsOnErrorAndStoresNothing(browser, "medadmins", "Momentum");
     }
 
     [Fact]

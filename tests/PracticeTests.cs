@@ -55,6 +55,8 @@ public class PracticeTests
         Assert.Equal("/error", browser.Url.AbsolutePath);
         Assert.Contains("Something went wrong", browser.Html);
         Assert.Contains("Practices: SavePageFormValues: Invalid VAT Rate.", site.Log);
+        await browser.Open("practices");
+        Assert.Equal(0, browser.Rows("Broken Practice"));
     }
 
     [Fact]
@@ -94,6 +96,10 @@ public class PracticeTests
         Assert.Equal("second assistant", browser.SelectedText("ddAssistantType"));
         await browser.Check("chkIsAssistant", false);
         Assert.DoesNotContain("ddAssistantType", browser.Html);
+        await browser.Click("btnCancel");
+        await browser.Click("btnNewDoctor");
+        await browser.Check("chkMember", true);
+        Assert.Equal("select a practice..", browser.SelectedText("ddPractices"));
         await browser.Click("btnCancel");
         await browser.Click("lnkRemove", "Ben");
         Assert.Contains("the selected Doctor was deleted successfully.", browser.Html);

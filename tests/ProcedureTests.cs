@@ -10,12 +10,13 @@ public class ProcedureTests
     private readonly Site site;
     public ProcedureTests(Site site) { this.site = site; }
 
-    private static async Task AddPlan(Browser browser, string code, string name)
+    private static async Task AddPlan(Browser browser, string code, string name, string inHospitalPercent = "0")
     {
         await browser.Open("tariffs");
         await browser.Click("btnNewTariff");
         browser.Set("txtCode", code);
         browser.Set("txtName", name);
+        browser.Set("txtIHPercent", inHospitalPercent);
         await browser.Click("btnSave");
     }
 
@@ -71,6 +72,11 @@ public class ProcedureTests
         Assert.Equal(0, browser.Rows("T5A"));
         await AddPlan(browser, "T5A", "Plan five");
         Assert.Equal("0.00", await Rate(browser, "T501", "Plan five"));
+
+        await AddPlan(browser, "T5B", "Plan five B", "ten");
+        Assert.Equal("/error", browser.Url.AbsolutePath);
+        await browser.Open("tariffs");
+        Assert.Equal(0, browser.Rows("T5B"));
     }
 
     [Fact]

@@ -192,10 +192,20 @@ namespace framework_business
                 conn.Open();
                 if (isNew)
                 {
-                    using (SqliteCommand cmd = conn.CreateCommand())
+                    try
                     {
-                        cmd.CommandText = File.ReadAllText(utils.settingPath("schemaFile"));
-                        cmd.ExecuteNonQuery();
+                        using (SqliteCommand cmd = conn.CreateCommand())
+                        {
+                            cmd.CommandText = File.ReadAllText(utils.settingPath("schemaFile"));
+                            cmd.ExecuteNonQuery();
+                        }
+                    }
+                    catch
+                    {
+                        //a database without its tables is not kept: the next open makes it again
+                        conn.Dispose();
+                        File.Delete(databaseFile);
+                        throw;
                     }
                 }
                 return conn;

@@ -80,6 +80,7 @@ public partial class controls_medical_conditions : System.Web.UI.UserControl
         {
             framework_library.exception.HandleException("Condition:", MethodInfo.GetCurrentMethod().Name, ex, 0, true);
             Response.Redirect("/error", false);
+            throw;
         }
     }
     private void TogglePanels(String panelName)

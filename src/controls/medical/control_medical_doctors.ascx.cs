@@ -125,6 +125,7 @@ public class controls_medical_doctors : System.Web.UI.UserControl
             txtAddress1.Value = _Doctor.address1;
             txtAddress2.Value = _Doctor.address2;
             txtAddress3.Value = _Doctor.address3;
+            ddPractices.ClearSelection();
             if (_Doctor.practiceId > 0)
                 ddPractices.SelectedValue = _Doctor.practiceId.ToString();
             chkMember.Checked = _Doctor.isMember;

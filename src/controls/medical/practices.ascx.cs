@@ -101,6 +101,7 @@ public partial class controls_medical_practices : System.Web.UI.UserControl
         {
             framework_library.exception.HandleException("Practices:", MethodInfo.GetCurrentMethod().Name, ex, 0, true);
             Response.Redirect("/error", false);
+            throw;
         }
     }
     private void TogglePanels(String panelName)

@@ -404,6 +404,7 @@ public partial class controls_medical_procedures : System.Web.UI.UserControl
             oMedicalProcedure _Procedure = new oMedicalProcedure();
             BindMacroProcedures();
             PopulatePageFormValues(ref _Procedure);
+            SetCodeTypeDisplay();
             txtCode.Disabled = false;
             pnlRates.Visible = false;
         }

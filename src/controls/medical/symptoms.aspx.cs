@@ -208,6 +208,7 @@ public partial class controls_medical_symptoms : System.Web.UI.UserControl
         {
             exception.HandleException("Symptom:", MethodInfo.GetCurrentMethod().Name, ex, 0, true);
             Response.Redirect("/error",false);
+            throw;
         }
     }
     private void TogglePanels(string panelName) 

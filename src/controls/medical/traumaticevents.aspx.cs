@@ -202,6 +202,7 @@ public partial class controls_medical_traumaticevents : System.Web.UI.UserContro
         {
             exception.HandleException("TraumaticEvent:", MethodInfo.GetCurrentMethod().Name, ex, 0, true);
             Response.Redirect("/error",false);
+            throw;
         }
     }
     private void TogglePanels(string panelName) {

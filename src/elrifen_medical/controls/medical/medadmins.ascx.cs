@@ -199,6 +199,7 @@ public partial class controls_medical_medadmins : System.Web.UI.UserControl
         {
             framework_library.exception.HandleException("MedicalAdmins:", MethodBase.GetCurrentMethod().Name, ex, 0, true);
             Response.Redirect("/error", false);
+            throw;
         }
     }
     private void TogglePanels(String panelName)
