@@ -19,15 +19,15 @@ public partial class _default : System.Web.UI.Page
         new[] { "practices", "Practices", "~/controls/medical/practices.ascx" },
         new[] { "doctors", "Doctors", "~/controls/medical/doctors.ascx" },
         new[] { "schemes", "Medical schemes", "~/controls/medical/schemes.ascx" },
-        new[] { "medadmins", "Medical administrators", "~/elrifen_medical/controls/medical/medadmins.ascx" },
-        new[] { "tariffs", "Tariff plans", "~/ui/controls/medical/tariffs.ascx" },
+        new[] { "medadmins", "Medical administrators", "~/controls/medical/medadmins.ascx" },
+        new[] { "tariffs", "Tariff plans", "~/controls/medical/tariffs.ascx" },
         new[] { "procedures", "Procedures", "~/controls/medical/procedures.ascx" },
         new[] { "conditions", "Conditions", "~/controls/medical/conditions.ascx" },
         new[] { "symptoms", "Symptoms", "~/controls/medical/symptoms.ascx" },
         new[] { "traumaticevents", "Traumatic events", "~/controls/medical/traumaticevents.ascx" },
         new[] { "practiceextras", "Practice extras", "~/controls/medical/practiceextras.ascx" },
-        new[] { "icd10", "ICD10 codes", "~/elrifen_medical/controls/medical/icd10.ascx" },
-        new[] { "diagnosis", "Diagnoses", "~/ui/controls/medical/diagnosis-details.ascx" }
+        new[] { "icd10", "ICD10 codes", "~/controls/medical/icd10.ascx" },
+        new[] { "diagnosis", "Diagnoses", "~/controls/medical/diagnosis.ascx" }
     };
 
     #endregion
