@@ -25,7 +25,7 @@ public partial class _default : System.Web.UI.Page
         new[] { "conditions", "Conditions", "~/controls/medical/conditions.ascx" },
         new[] { "symptoms", "Symptoms", "~/controls/medical/symptoms.ascx" },
         new[] { "traumaticevents", "Traumatic events", "~/controls/medical/traumaticevents.ascx" },
-        new[] { "practiceextras", "Practice extras", "~/controls/medical/practiceextras.ascx" },
+        new[] { "practiceextras", "Practice extras", "~/controls/medical/practiceExtras.ascx" },
         new[] { "icd10", "ICD10 codes", "~/controls/medical/icd10.ascx" },
         new[] { "diagnosis", "Diagnoses", "~/controls/medical/diagnosis.ascx" }
     };
