@@ -166,9 +166,9 @@ public class controls_medical_doctors : System.Web.UI.UserControl
             _Doctor.address3 = txtAddress3.Value;
             _Doctor.postalCode = txtPostalCode.Value;
             _Doctor.isMember = chkMember.Checked;
-            _Doctor.practiceId = int.Parse(ddPractices.SelectedValue.ToString());
+            _Doctor.practiceId = int.Parse(ddPractices.SelectedValue);
             _Doctor.isAssistant = chkIsAssistant.Checked;
-            _Doctor.assistantType = int.Parse(ddAssistantType.SelectedValue.ToString());
+            _Doctor.assistantType = int.Parse(ddAssistantType.SelectedValue);
         }
         catch (Exception ex)
         {

@@ -95,7 +95,7 @@ public partial class controls_medical_practices : System.Web.UI.UserControl
             _Practice.isAstPaymentExVat = chkASTPaymentExVat.Checked;
             int parseResult = 0;
             if (!int.TryParse(txtVatRate.Value, out parseResult)) throw new Exception("Invalid VAT Rate.");
-            _Practice.vatRate = Convert.ToInt32(parseResult);
+            _Practice.vatRate = parseResult;
         }
         catch (Exception ex)
         {

@@ -61,7 +61,7 @@ public partial class controls_medical_procedures : System.Web.UI.UserControl
             ddMacroProcedure.Items.Clear();
             ddMacroProcedure.ClearSelection();
             DataTable dt = framework_business.xData.GetDynamicTable("recId", typeof(oMedicalProcedure),
-                "code", "pal_", (List<string>)null, false);
+                "code", "pal_", null, false);
             //remove macro procedures as these cannot have macro procedures themselves.
             for (int i = (dt.Rows.Count - 1); i >= 0; i--)
             {
@@ -227,7 +227,7 @@ public partial class controls_medical_procedures : System.Web.UI.UserControl
                 _Procedure.additionalDescriptionOptions = "";
 
             //modifier
-            if ((int)_Procedure.codeType == (int)framework_library.enums.procedureCodeType.Modifier)
+            if (_Procedure.codeType == (int)framework_library.enums.procedureCodeType.Modifier)
             {
                 decimal modPercent;
                 decimal.TryParse(txtModifier.Value, out modPercent);
@@ -237,14 +237,14 @@ public partial class controls_medical_procedures : System.Web.UI.UserControl
                 _Procedure.modifier = 0;
 
             //consumable
-            if ((int)_Procedure.codeType == (int)framework_library.enums.procedureCodeType.Consumable)
+            if (_Procedure.codeType == (int)framework_library.enums.procedureCodeType.Consumable)
                 _Procedure.consumableCode = ddConsumableCode.SelectedValue;
             else
                 _Procedure.consumableCode = string.Empty;
 
             //macro proc
             string paramList = string.Empty;
-            if ((int)_Procedure.codeType == (int)framework_library.enums.procedureCodeType.Macro)
+            if (_Procedure.codeType == (int)framework_library.enums.procedureCodeType.Macro)
             {
                 _Procedure.useMacroRate = chkUseMacroRate.Checked;
                 if (framework_library.utils.verifySession("Macro"))
@@ -464,7 +464,7 @@ public partial class controls_medical_procedures : System.Web.UI.UserControl
         {
             if (sender.GetType() == typeof(LinkButton))
             {
-                int id = int.Parse(((LinkButton)sender).CommandArgument); ;
+                int id = int.Parse(((LinkButton)sender).CommandArgument);
                 ArrayList al = framework_business.xData.GetTypedByCriteriaSpecific("recId", typeof(oMedicalProcedure), "recId", id.ToString(), "", "pal_", false);
                 foreach (oMedicalProcedure o in al)
                 {

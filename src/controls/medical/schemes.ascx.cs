@@ -104,8 +104,7 @@ public class controls_medical_schemes : System.Web.UI.UserControl
     {
         try
         {
-            DataTable Admins = new DataTable();
-            Admins = xData.GetTypedByCriteriaBeginsTable("recId", typeof(oMedicalAdministrator), "", "", "medSchemeName", "pal_", false);
+            DataTable Admins = xData.GetTypedByCriteriaBeginsTable("recId", typeof(oMedicalAdministrator), "", "", "medSchemeName", "pal_", false);
             Admins.Columns.Add("medAdminAndCode", System.Type.GetType("System.String"), "medSchemeName + ' - ' + msDestinationCode");
 
             ddMedAdmin.DataSource = Admins;
