@@ -1,5 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="controls_medical_doctors" %>
-<asp:UpdatePanel ID="upAdministratators" runat="server">
+<asp:UpdatePanel ID="upDoctors" runat="server">
     <ContentTemplate>
         <h2>Doctors</h2>
         <asp:Panel ID="pnlDoctorList" runat="server">

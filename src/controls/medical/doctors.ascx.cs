@@ -53,7 +53,7 @@ public class controls_medical_doctors : System.Web.UI.UserControl
     protected Button btnSave;
     protected Button btnCancel;
     protected Panel pnlDoctorPage;
-    protected UpdatePanel upAdministratators;
+    protected UpdatePanel upDoctors;
 
     #endregion
 

@@ -61,9 +61,9 @@ public partial class controls_medical_icd10 : System.Web.UI.UserControl
 
                     _ICD10s = xData.GetTypedByCriteriaSpecific("recId", typeof(oMedicalICD10), "recId", pId.ToString(), "", "pal_", false);
 
-                    foreach (oMedicalICD10 iuICD10 in _ICD10s)
+                    foreach (oMedicalICD10 ICD10Record in _ICD10s)
                     {
-                        _ICD10 = iuICD10;
+                        _ICD10 = ICD10Record;
 
                         PopulatePageFormValues(ref _ICD10);
 
@@ -175,8 +175,8 @@ public partial class controls_medical_icd10 : System.Web.UI.UserControl
     {
         try
         {
-            ArrayList _cd10s = xData.GetTypedByCriteriaSpecific("recId", typeof(oMedicalICD10), "", "", "icdCode", "pal_", false);
-            rptICD10.DataSource = _cd10s;
+            ArrayList _ICD10s = xData.GetTypedByCriteriaSpecific("recId", typeof(oMedicalICD10), "", "", "icdCode", "pal_", false);
+            rptICD10.DataSource = _ICD10s;
             rptICD10.DataBind();
         }
         catch (Exception ex)

@@ -60,9 +60,9 @@ public partial class controls_medical_medadmins : System.Web.UI.UserControl
 
                     _MedicalAdmins = xData.GetTypedByCriteriaSpecific("recId", typeof(oMedicalAdministrator), "recId", pId.ToString(), "", "pal_", false);
 
-                    foreach (oMedicalAdministrator iuMedicalAdmin in _MedicalAdmins)
+                    foreach (oMedicalAdministrator MedicalAdminRecord in _MedicalAdmins)
                     {
-                        _MedicalAdmin = iuMedicalAdmin;
+                        _MedicalAdmin = MedicalAdminRecord;
 
                         PopulatePageFormValues(ref _MedicalAdmin);
 
@@ -153,8 +153,8 @@ public partial class controls_medical_medadmins : System.Web.UI.UserControl
     {
         try
         {
-            ArrayList _rgroups = xData.GetTypedByCriteriaSpecific("recId", typeof(oMedicalAdministrator), "", "", "medSchemeName", "pal_", false);
-            rptMedicalAdmins.DataSource = _rgroups;
+            ArrayList _MedicalAdmins = xData.GetTypedByCriteriaSpecific("recId", typeof(oMedicalAdministrator), "", "", "medSchemeName", "pal_", false);
+            rptMedicalAdmins.DataSource = _MedicalAdmins;
             rptMedicalAdmins.DataBind();
         }
         catch (Exception ex)

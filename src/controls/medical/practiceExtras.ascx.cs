@@ -50,7 +50,7 @@ public partial class controls_medical_practiceExtras : System.Web.UI.UserControl
     protected void lnkEdit_Click(Object sender, EventArgs e) 
     {
         // create an instance of our object
-        oMedicalPracticeExtra thisClass = new oMedicalPracticeExtra();
+        oMedicalPracticeExtra thisObj = new oMedicalPracticeExtra();
         ArrayList objList = new ArrayList();
         try {
             if(sender.GetType() == typeof(LinkButton) ) {
@@ -60,9 +60,9 @@ public partial class controls_medical_practiceExtras : System.Web.UI.UserControl
                     Session["PracticeExtrasId"]=intId;
                     objList = xData.GetTypedByCriteriaSpecific("recId", typeof(oMedicalPracticeExtra), "recId", intId.ToString(),"","pal_", false);
                     foreach (oMedicalPracticeExtra item in objList) {
-                        thisClass = item;
-                        PopulatePageFormValues(ref thisClass);
-                        Session["PracticeExtras"] = thisClass;
+                        thisObj = item;
+                        PopulatePageFormValues(ref thisObj);
+                        Session["PracticeExtras"] = thisObj;
                         break;
                     }
                     TogglePanels("pnlPracticeExtrasPage");
@@ -109,17 +109,17 @@ public partial class controls_medical_practiceExtras : System.Web.UI.UserControl
 	}
 	protected void btnSave_Click(object sender, EventArgs e) {
 		// object references
-		oMedicalPracticeExtra thisOj = new oMedicalPracticeExtra();
+		oMedicalPracticeExtra thisObj = new oMedicalPracticeExtra();
 		try {
 			if (utils.verifySession("PracticeExtras")) {
-				thisOj = (oMedicalPracticeExtra)Session["PracticeExtras"];
+				thisObj = (oMedicalPracticeExtra)Session["PracticeExtras"];
 				// populate the object with the page elements
-				SavePageFormValues(ref thisOj);
+				SavePageFormValues(ref thisObj);
 				// update the record
-				if (xData.UpdateTyped("recId", thisOj.recId.ToString(), typeof(oMedicalPracticeExtra), thisOj ,"pal_", false)) {
+				if (xData.UpdateTyped("recId", thisObj.recId.ToString(), typeof(oMedicalPracticeExtra), thisObj ,"pal_", false)) {
 					//set the state
-					Session["PracticeExtrasId"] = thisOj.recId;
-					Session["PracticeExtras"] = thisOj;
+					Session["PracticeExtrasId"] = thisObj.recId;
+					Session["PracticeExtras"] = thisObj;
 					// refresh the component
 					BindPracticeExtrasData();
 					// alert the user
@@ -130,13 +130,13 @@ public partial class controls_medical_practiceExtras : System.Web.UI.UserControl
 			else {
 				if (!xData.VerifyExists("recId", typeof(oMedicalPracticeExtra), "practiceExtra", txtPracticeExtra.Value, "", "", false)) {
 					// populate the object with the page elements
-					SavePageFormValues(ref thisOj);
+					SavePageFormValues(ref thisObj);
 					// save the new record
-					thisOj.recId = xData.SaveTyped("recId", typeof(oMedicalPracticeExtra), thisOj, "pal_", false);
+					thisObj.recId = xData.SaveTyped("recId", typeof(oMedicalPracticeExtra), thisObj, "pal_", false);
 					// validate
-					if (thisOj.recId>0) {
-						Session["PracticeExtrasId"] = thisOj.recId;
-						Session["PracticeExtras"] = thisOj;
+					if (thisObj.recId>0) {
+						Session["PracticeExtrasId"] = thisObj.recId;
+						Session["PracticeExtras"] = thisObj;
 						// refresh the component
 						BindPracticeExtrasData();
 						// alert the user

@@ -1,11 +1,11 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="controls_medical_practices" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajaxToolkit" %>
-<asp:UpdatePanel ID="upAdministratators" runat="server">
+<asp:UpdatePanel ID="upPractices" runat="server">
     <ContentTemplate>
         <h2>Practices</h2>
         <asp:Panel ID="pnlPracticeList" runat="server">
             <asp:LinkButton ID="btnNewPractice" runat="server" OnClick="btnNewPractice_Click" CausesValidation="false">new practice</asp:LinkButton>
-            <ajaxToolkit:UpdatePanelAnimationExtender ID="UpdatePanelAnimationExtender1" runat="server" TargetControlID="upAdministratators" />
+            <ajaxToolkit:UpdatePanelAnimationExtender ID="UpdatePanelAnimationExtender1" runat="server" TargetControlID="upPractices" />
             <asp:Repeater ID="rptPractices" runat="server">
                 <HeaderTemplate><table class="list"><tr><th>name</th><th>practice no</th><th>tel</th><th>email</th><th>VAT %</th><th></th></tr></HeaderTemplate>
                 <ItemTemplate>

@@ -34,5 +34,5 @@ public partial class controls_medical_practices
     protected global::System.Web.UI.WebControls.Button btnSave;
     protected global::System.Web.UI.WebControls.Button btnCancel;
     protected global::System.Web.UI.WebControls.Panel pnlPracticePage;
-    protected global::System.Web.UI.UpdatePanel upAdministratators;
+    protected global::System.Web.UI.UpdatePanel upPractices;
 }

@@ -1,11 +1,11 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="controls_medical_procedures" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajaxToolkit" %>
-<asp:UpdatePanel ID="upAdministratators" runat="server">
+<asp:UpdatePanel ID="upProcedures" runat="server">
     <ContentTemplate>
         <h2>Procedures</h2>
         <asp:Panel ID="pnlProcedureList" runat="server">
             <asp:LinkButton ID="btnNewProcedure" runat="server" OnClick="btnNewProcedure_Click" CausesValidation="false">new procedure</asp:LinkButton>
-            <ajaxToolkit:UpdatePanelAnimationExtender ID="UpdatePanelAnimationExtender1" runat="server" TargetControlID="upAdministratators" />
+            <ajaxToolkit:UpdatePanelAnimationExtender ID="UpdatePanelAnimationExtender1" runat="server" TargetControlID="upProcedures" />
             <asp:Repeater ID="rptProcedures" runat="server">
                 <HeaderTemplate><table class="list"><tr><th>code</th><th>description</th><th>abbreviation</th><th>code type</th><th></th></tr></HeaderTemplate>
                 <ItemTemplate>

@@ -46,5 +46,5 @@ public partial class controls_medical_procedures
     protected global::System.Web.UI.WebControls.Button btnSave;
     protected global::System.Web.UI.WebControls.Button btnCancel;
     protected global::System.Web.UI.WebControls.Panel pnlProcedurePage;
-    protected global::System.Web.UI.UpdatePanel upAdministratators;
+    protected global::System.Web.UI.UpdatePanel upProcedures;
 }

@@ -1,11 +1,11 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="controls_medical_schemes" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajaxToolkit" %>
-<asp:UpdatePanel ID="upAdministratators" runat="server">
+<asp:UpdatePanel ID="upMedicalSchemes" runat="server">
     <ContentTemplate>
         <h2>Medical schemes</h2>
         <asp:Panel ID="pnlMedicalSchemeList" runat="server">
             <asp:LinkButton ID="btnNewMedicalScheme" runat="server" OnClick="btnNewMedicalScheme_Click" CausesValidation="false">new medical scheme</asp:LinkButton>
-            <ajaxToolkit:UpdatePanelAnimationExtender ID="UpdatePanelAnimationExtender1" runat="server" TargetControlID="upAdministratators" />
+            <ajaxToolkit:UpdatePanelAnimationExtender ID="UpdatePanelAnimationExtender1" runat="server" TargetControlID="upMedicalSchemes" />
             <asp:Repeater ID="rptMedicalSchemes" runat="server">
                 <HeaderTemplate><table class="list"><tr><th>code</th><th>name</th><th>tariff plan</th><th>destination code</th><th>claim active</th><th></th></tr></HeaderTemplate>
                 <ItemTemplate>

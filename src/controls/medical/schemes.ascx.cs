@@ -46,7 +46,7 @@ public class controls_medical_schemes : System.Web.UI.UserControl
     protected Button btnSave;
     protected Button btnCancel;
     protected Panel pnlMedicalSchemePage;
-    protected UpdatePanel upAdministratators;
+    protected UpdatePanel upMedicalSchemes;
 
     #endregion
 

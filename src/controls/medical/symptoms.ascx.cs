@@ -50,7 +50,7 @@ public partial class controls_medical_symptoms : System.Web.UI.UserControl
 	protected void lnkEdit_Click(Object sender, EventArgs e) 
 	{
 	    // create an instance of our object
-	    oMedicalSymptom thisClass = new oMedicalSymptom();
+	    oMedicalSymptom thisObj = new oMedicalSymptom();
 	    ArrayList objList = new ArrayList();
         try {
 		    if(sender.GetType() == typeof(LinkButton) ) {
@@ -60,9 +60,9 @@ public partial class controls_medical_symptoms : System.Web.UI.UserControl
 				    Session["SymptomId"]=intId;
 				    objList = xData.GetTypedByCriteriaSpecific("recId", typeof(oMedicalSymptom), "recId", intId.ToString(),"","pal_", false);
                     foreach (oMedicalSymptom item in objList) {
-                        thisClass = item;
-                        PopulatePageFormValues(ref thisClass);
-                        Session["Symptom"] = thisClass;
+                        thisObj = item;
+                        PopulatePageFormValues(ref thisObj);
+                        Session["Symptom"] = thisObj;
                         break;
                     }
 				    TogglePanels("pnlSymptomPage");
@@ -109,18 +109,18 @@ public partial class controls_medical_symptoms : System.Web.UI.UserControl
 	}
 	protected void btnSave_Click(object sender, EventArgs e) {
 	    // object references
-	    oMedicalSymptom thisOj = new oMedicalSymptom();
+	    oMedicalSymptom thisObj = new oMedicalSymptom();
         try {
 		    // if were being updated
 		    if (utils.verifySession("Symptom")) {
-				thisOj = (oMedicalSymptom)Session["Symptom"];
+				thisObj = (oMedicalSymptom)Session["Symptom"];
 				// populate the object with the page elements
-				SavePageFormValues(ref thisOj);
+				SavePageFormValues(ref thisObj);
 				// update the record
-				if (xData.UpdateTyped("recId", thisOj.recId.ToString(), typeof(oMedicalSymptom), thisOj ,"pal_", false)) {
+				if (xData.UpdateTyped("recId", thisObj.recId.ToString(), typeof(oMedicalSymptom), thisObj ,"pal_", false)) {
                     //set the state
-                    Session["SymptomId"] = thisOj.recId;
-                    Session["Symptom"] = thisOj;
+                    Session["SymptomId"] = thisObj.recId;
+                    Session["Symptom"] = thisObj;
                     // refresh the component
                     BindSymptomData();
                     // alert the user
@@ -131,13 +131,13 @@ public partial class controls_medical_symptoms : System.Web.UI.UserControl
 		    else {
 				if (!xData.VerifyExists("recId", typeof(oMedicalSymptom), "symptom", txtSymptom.Value, "", "", false)) {
 				    // populate the object with the page elements
-				    SavePageFormValues(ref thisOj);
+				    SavePageFormValues(ref thisObj);
 				    // save the new record
-			        thisOj.recId = xData.SaveTyped("recId", typeof(oMedicalSymptom), thisOj, "pal_", false);
+			        thisObj.recId = xData.SaveTyped("recId", typeof(oMedicalSymptom), thisObj, "pal_", false);
 				    // validate
-				    if (thisOj.recId>0) {
-						Session["SymptomId"] = thisOj.recId;
-						Session["Symptom"] = thisOj;
+				    if (thisObj.recId>0) {
+						Session["SymptomId"] = thisObj.recId;
+						Session["Symptom"] = thisObj;
 						// refresh the component
 						BindSymptomData();
 						// alert the user

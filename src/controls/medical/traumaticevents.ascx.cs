@@ -46,7 +46,7 @@ public partial class controls_medical_traumaticevents : System.Web.UI.UserContro
     }
     protected void lnkEdit_Click(Object sender, EventArgs e) {
         // create an instance of our object
-        oMedicalTraumaticEvent thisClass = new oMedicalTraumaticEvent();
+        oMedicalTraumaticEvent thisObj = new oMedicalTraumaticEvent();
         ArrayList objList = new ArrayList();
         try {
             if(sender.GetType() == typeof(LinkButton) ) {
@@ -56,9 +56,9 @@ public partial class controls_medical_traumaticevents : System.Web.UI.UserContro
                     Session["TraumaticEventId"]=intId;
                     objList = xData.GetTypedByCriteriaSpecific("recId", typeof(oMedicalTraumaticEvent), "recId", intId.ToString(),"","pal_", false);
                     foreach (oMedicalTraumaticEvent item in objList) {
-                        thisClass = item;
-                        PopulatePageFormValues(ref thisClass);
-                        Session["TraumaticEvent"] = thisClass;
+                        thisObj = item;
+                        PopulatePageFormValues(ref thisObj);
+                        Session["TraumaticEvent"] = thisObj;
                         break;
                     }
                     TogglePanels("pnlTraumaticEventPage");
@@ -103,18 +103,18 @@ public partial class controls_medical_traumaticevents : System.Web.UI.UserContro
     }
     protected void btnSave_Click(object sender, EventArgs e) {
         // object references
-        oMedicalTraumaticEvent thisOj = new oMedicalTraumaticEvent();
+        oMedicalTraumaticEvent thisObj = new oMedicalTraumaticEvent();
         try {
             // if were being updated
             if (utils.verifySession("TraumaticEvent")) {
-                thisOj = (oMedicalTraumaticEvent)Session["TraumaticEvent"];
+                thisObj = (oMedicalTraumaticEvent)Session["TraumaticEvent"];
                 // populate the object with the page elements
-                SavePageFormValues(ref thisOj);
+                SavePageFormValues(ref thisObj);
                 // update the record
-                if (xData.UpdateTyped("recId", thisOj.recId.ToString(), typeof(oMedicalTraumaticEvent), thisOj ,"pal_", false)) {
+                if (xData.UpdateTyped("recId", thisObj.recId.ToString(), typeof(oMedicalTraumaticEvent), thisObj ,"pal_", false)) {
                     //set the state
-                    Session["TraumaticEventId"] = thisOj.recId;
-                    Session["TraumaticEvent"] = thisOj;
+                    Session["TraumaticEventId"] = thisObj.recId;
+                    Session["TraumaticEvent"] = thisObj;
                     // refresh the component
                     BindTraumaticEventData();
                     // alert the user
@@ -125,13 +125,13 @@ public partial class controls_medical_traumaticevents : System.Web.UI.UserContro
             else {
                 if (!xData.VerifyExists("recId", typeof(oMedicalTraumaticEvent), "traumaticEvent", txtTraumaticEvent.Value, "", "", false)) {
                     // populate the object with the page elements
-                    SavePageFormValues(ref thisOj);
+                    SavePageFormValues(ref thisObj);
                     // save the new record
-                    thisOj.recId = xData.SaveTyped("recId", typeof(oMedicalTraumaticEvent), thisOj, "pal_", false);
+                    thisObj.recId = xData.SaveTyped("recId", typeof(oMedicalTraumaticEvent), thisObj, "pal_", false);
                     // validate
-                    if (thisOj.recId>0) {
-                        Session["TraumaticEventId"] = thisOj.recId;
-                        Session["TraumaticEvent"] = thisOj;
+                    if (thisObj.recId>0) {
+                        Session["TraumaticEventId"] = thisObj.recId;
+                        Session["TraumaticEvent"] = thisObj;
                         // refresh the component
                         BindTraumaticEventData();
                         // alert the user
