@@ -65,7 +65,7 @@ public partial class controls_medical_procedures : System.Web.UI.UserControl
             //remove macro procedures as these cannot have macro procedures themselves.
             for (int i = (dt.Rows.Count - 1); i >= 0; i--)
             {
-                if (dt.Rows[i]["codeType"].ToString() == "3")
+                if (dt.Rows[i]["codeType"].ToString() == ((int)framework_library.enums.procedureCodeType.Macro).ToString())
                     dt.Rows.RemoveAt(i);
             }
             dt.Columns.Add(new DataColumn("TextField", System.Type.GetType("System.String"), "code + ' - ' + description"));
